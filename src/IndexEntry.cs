@@ -28,6 +28,8 @@ namespace Dramevan.Storage
 
         public void Debug()
         {
+            System.Diagnostics.Debug.WriteLine(string.Format("Timestamp {0} SampleNumber {1} PageNumber {2}",
+                _timestamp, _sampleNumber, _pageNumber));
         }
     }
 }

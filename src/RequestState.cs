@@ -96,6 +96,11 @@ namespace Dramevan.Storage
 
         public void Debug()
         {
+            lock (_locking)
+            {
+                System.Diagnostics.Debug.WriteLine(string.Format("SessionId {0} Pages {1}",
+                    _sessionId, Helper.PageRange(_pages.ToArray())));
+            }
         }
     }
 }

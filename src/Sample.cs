@@ -44,6 +44,8 @@ namespace Dramevan.Storage
 
         public void Debug(int id)
         {
+            System.Diagnostics.Debug.WriteLine(string.Format("{0}: Start {1} Duration {2} Channel {3} Type {4} Size {5}",
+                id, _start, _duration, _channel, _type, _size));
         }
     }
 }

@@ -47,6 +47,8 @@ namespace Dramevan.Storage
 
         public void Debug(int id)
         {
+            System.Diagnostics.Debug.WriteLine(string.Format("{0}: Stream {1} Type {2} Sequence {3} Size {4} Padding {5}",
+                id, _stream, _type, _sequence, _size, _padding));
         }
     }
 }
