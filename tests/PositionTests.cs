@@ -25,15 +25,14 @@ namespace Dramevan.Storage.Tests
             Assert.Equal(2, position.JumpToFileAndPage(ref start));
             Assert.Equal("a", position.CurrentFileId);
 
-            // Into the gap before a file, forward and backward
-            start = 4000;
-            Assert.Equal(1, position.JumpToFileAndPage(ref start));
-            Assert.Equal("b", position.CurrentFileId);
-            Assert.Equal(5000u, start);
-            start = 4000;
-            Assert.Equal(1, position.JumpToFileAndPage(ref start));
-            Assert.Equal("b", position.CurrentFileId);
-            Assert.Equal(5000u, start);
+            // Into the gap before a file: forward from "a", then backward from "b"
+            for (int i = 0; i < 2; i++)
+            {
+                start = 4000;
+                Assert.Equal(1, position.JumpToFileAndPage(ref start));
+                Assert.Equal("b", position.CurrentFileId);
+                Assert.Equal(5000u, start);
+            }
 
             // Before the first file
             start = 500;
