@@ -38,7 +38,7 @@ namespace Dramevan.Storage
             _fileDescription = new FileDescription(buffer, offset);
 
             int index = FileDescription.Length + offset;
-            int bounds = buffer.Length - index;
+            int bounds = buffer.Length - Segment.Length;
             while (index < bounds)
             {
                 Segment segment = new Segment(buffer, index);

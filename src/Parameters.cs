@@ -23,7 +23,7 @@ namespace Dramevan.Storage
         public Parameters(Uri uri)
         {
             string q = uri.Query;
-            _Build(q.Substring(1));
+            _Build(q.Length > 0 ? q.Substring(1) : q);
         }
 
         private void _Build(string text)

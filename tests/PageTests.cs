@@ -25,6 +25,12 @@ namespace Dramevan.Storage.Tests
             Assert.Equal(1000u, index.FirstTimeStamp);
             Assert.Equal(3000u, index.LastTimeStamp);
             Assert.Equal(3, index.NumberOfDataPages);
+
+            // Segments are read up to the end of the page
+            index = new IndexPage(Bytes.IndexPage(
+                Bytes.Segment(1, 0, 0, Bytes.Primary, Bytes.Secondary, new byte[8192]),
+                Bytes.Segment(1, 0, 0, 5000ul, 0u, 1u)), 0);
+            Assert.Equal(5000u, index.LastTimeStamp);
         }
 
         [Fact]
