@@ -46,7 +46,7 @@ namespace Dramevan.Storage
                 {
                     return;
                 }
-                if (IsStreamnumberKnown(segment.Stream))
+                if (IsStreamNumberUnknown(segment.Stream))
                 {
                     // First segment is always a stream description
                     _streamDescriptions.Add(new StreamDescription(buffer, index + Segment.Length, segment));
@@ -71,7 +71,7 @@ namespace Dramevan.Storage
             }
         }
 
-        private bool IsStreamnumberKnown(uint streamNumber)
+        private bool IsStreamNumberUnknown(uint streamNumber)
         {
             foreach (StreamDescription description in _streamDescriptions)
             {
