@@ -30,7 +30,7 @@ namespace Dramevan.Storage.Example
                     Console.WriteLine("No data found at or after {0}", start);
                     return;
                 }
-                byte[] buffer = Read(position.CurrentFileId, pageNumber * (long)position.PageSize, position.PageSize);
+                byte[] buffer = Read(position.CurrentFileId, pageNumber * position.PageSize, position.PageSize);
                 DataPage page = new DataPage(buffer, 0);
                 int index = page.FindIndexFromTimestamp(start);
                 Console.WriteLine("{0}: page {1}, start {2}, segment index {3}", position.CurrentFileId, pageNumber, start, index);
